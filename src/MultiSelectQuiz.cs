@@ -16,7 +16,7 @@ public class MultiSelectQuiz : Minigame
     public float countdownTime = 10.0f;
 
     public TextMeshProUGUI scoreText;
-    private TextMeshProUGUI questionText;
+    public TextMeshProUGUI questionText;
     public TextMeshProUGUI chooseText;
     public TextMeshProUGUI questionNumberText;
 
@@ -199,8 +199,9 @@ public class MultiSelectQuiz : Minigame
         question = null;
 
         question = GameDataJSON_Data.data.minigame_GDPR.multiQuestions.GetQuestion();
-        // Only the with-image text is swapped in. questionText is never assigned otherwise, so a
-        // question without an image throws here on the first question.
+        // A question with a loaded image shows in questionWithImage; any other in the plain text.
+        TextMeshProUGUI shownText = questionText;
+        questionWithImage.SetActive(false);
         if (question.questionImage != string.Empty)
         {
             Texture2D texture = GameDataJSON_Data.data.minigame.GetTexture(question.questionTexture);
@@ -208,10 +209,11 @@ public class MultiSelectQuiz : Minigame
             {
                 questionImage.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f), 1.0f);
                 questionWithImage.SetActive(true);
+                shownText = questionWithImageText;
             }
-            questionText = questionWithImageText;
         }
-        questionText.text = question.question;
+        questionText.gameObject.SetActive(!questionWithImage.activeSelf);
+        shownText.text = question.question;
 
         // Layouts are indexed by answer count minus 2. For example, 3 answers use
         // answerLayouts[1]. A count outside 2 to 4 throws or leaves the previous answerIndex in
@@ -304,8 +306,8 @@ public class MultiSelectQuiz : Minigame
         }
 
         done.Close(false);
-        done.GetComponentInChildren<Button>().interactable = false;
-        done.GetComponentInChildren<ColourPingPongImage>().StopLerp(true);
+        done.GetComponentInChildren<Button>(true).interactable = false;
+        done.GetComponentInChildren<ColourPingPongImage>(true).StopLerp(true);
     }
 
     public void OnClickDone()
@@ -320,9 +322,8 @@ public class MultiSelectQuiz : Minigame
         DisableAnswers();
         GameDataJSON_Data.data.minigame.AdvanceToNextQuestion();
 
-        // The round time is overwritten on each question, so only the last question's time reaches
-        // the summary.
-        roundTime = Time.time - dateTime;
+        // The round time adds up each question's time for the summary.
+        roundTime += Time.time - dateTime;
 
         int correct = 0;
 
@@ -479,9 +480,9 @@ public class MultiSelectQuiz : Minigame
 
         // set it to correct or correct
         if (question.correct == 1)
-            correctHolder.GetComponentInChildren<TextMeshProUGUI>().text = "THE <color=#008040><size=70>CORRECT</size></color> ANSWER IS:";
+            correctHolder.GetComponentInChildren<TextMeshProUGUI>(true).text = "THE <color=#008040><size=70>CORRECT</size></color> ANSWER IS:";
         else
-            correctHolder.GetComponentInChildren<TextMeshProUGUI>().text = "THE <color=#008040><size=70>CORRECT</size></color> ANSWERS ARE:";
+            correctHolder.GetComponentInChildren<TextMeshProUGUI>(true).text = "THE <color=#008040><size=70>CORRECT</size></color> ANSWERS ARE:";
 
         ci = 0;
         // enable correct that where selected
@@ -674,7 +675,7 @@ public class MultiSelectQuiz : Minigame
             }
         }
 
-        done.GetComponentInChildren<Button>().interactable = true;
+        done.GetComponentInChildren<Button>(true).interactable = true;
     }
 
     /// <summary>

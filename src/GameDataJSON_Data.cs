@@ -30,6 +30,9 @@ public class GameDataJSON_Data
     public MinigameData minigame { get { return minigame_GDPR; } }
 }
 
+/// <summary>
+/// One UI string and what it shows as.
+/// </summary>
 [Serializable]
 public class Translation
 {
@@ -37,6 +40,9 @@ public class Translation
     public string translation;
 }
 
+/// <summary>
+/// One minigame's settings, questions and loaded textures.
+/// </summary>
 [Serializable]
 public class MinigameData
 {
@@ -83,6 +89,9 @@ public class MinigameData
     }
 }
 
+/// <summary>
+/// The questions and which one is current.
+/// </summary>
 [Serializable]
 public class MultiQuestions
 {
@@ -111,6 +120,9 @@ public class MultiQuestion
     public List<MultiAnswer> answers = new List<MultiAnswer>();
 }
 
+/// <summary>
+/// An answer's text and the texture it names ("" for none).
+/// </summary>
 [Serializable]
 public class MultiAnswer
 {

@@ -231,9 +231,12 @@ public class QuizTests
     [Fact]
     public void FontMinimizeGivesAllTheSmallestSize()
     {
-        List<TextMeshProUGUI> texts = new[] { 30f, 20f, 40f }.Select(size => new GameObject("t").AddComponent<TextMeshProUGUI>()).ToList();
-        for (int i = 0; i < texts.Count; i++)
-            texts[i].fontSize = new[] { 30f, 20f, 40f }[i];
+        List<TextMeshProUGUI> texts = new[] { 30f, 20f, 40f }.Select(size =>
+        {
+            TextMeshProUGUI text = new GameObject("text").AddComponent<TextMeshProUGUI>();
+            text.fontSize = size;
+            return text;
+        }).ToList();
         FontMinimize.Autosize(texts);
         Assert.All(texts, t => Assert.True(t.enableAutoSizing));
         FontMinimize.Minimimize(texts);

@@ -63,6 +63,8 @@ public class MultiSelectAnswer : MonoBehaviour
         Texture2D texture = GameDataJSON_Data.data.minigame.GetTexture(answer.texture);
         if (texture != null)
             image.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f), 1.0f);
+        else
+            image.sprite = null;
 
         answerNumber = answerNum;
         button.enabled = true;

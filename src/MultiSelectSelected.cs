@@ -62,6 +62,8 @@ public class MultiSelectSelected : MonoBehaviour
             Texture2D texture = GameDataJSON_Data.data.minigame.GetTexture(answers[i].texture);
             if (texture != null)
                 images[i].sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f), 1.0f);
+            else
+                images[i].sprite = null;
         }
 
         answerNumber = -1;

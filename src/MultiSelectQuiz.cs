@@ -300,10 +300,7 @@ public class MultiSelectQuiz : Minigame
     public void DisableAnswers()
     {
         for (int i = 0; i < question.answers.Count; i++)
-        {
-            MultiSelectAnswer answer = answers[i];
-            answer.Interactable(false);
-        }
+            answers[i].Interactable(false);
 
         done.Close(false);
         done.GetComponentInChildren<Button>(true).interactable = false;
@@ -649,7 +646,7 @@ public class MultiSelectQuiz : Minigame
                 // if we got 3 already and want a 4th
                 if (!gotindex)
                 {
-                    int i = (int)question.correct - 1;
+                    int i = question.correct - 1;
                     for (int ii = 0; ii < selecteds[i].images.Length; ii++)
                     {
                         selecteds[i].images[ii].enabled = false;
